@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class GameManager : MonoBehaviour {
+
+	/// <summary>
+	/// Plays a 3D sound at position: full volume within distance/3, fading linearly to silence at
+	/// distance. For example, 30 gives 10 to 30.
+	/// </summary>
+	public static void CreateSound (AudioClip clip, Vector3 position, float distance) {
+		var soundObject = new GameObject(clip.name);
+		soundObject.transform.position = position;
+		AudioSource audioSMachine = soundObject.AddComponent<AudioSource>();
+		audioSMachine.clip = clip;
+		audioSMachine.minDistance = distance / 3;
+		audioSMachine.maxDistance = distance;
+		audioSMachine.spatialBlend = 1;
+		audioSMachine.rolloffMode = AudioRolloffMode.Linear;
+		audioSMachine.Play();
+		// The temporary object lives exactly as long as the clip.
+		Destroy(soundObject, clip.length);
+	}
+
+	public static void LoadCinematic () {
+		SceneManager.LoadScene("Final");
+	}
+
+	public static void LoadFireCinematic () {
+		SceneManager.LoadScene("Final2");
+	}
+}
