@@ -120,10 +120,8 @@ public class Objetives : MonoBehaviour
     }
     private void Update()
     {
-        // Return skips the intro even after it has closed, which calls QuitWhatssap again and
-        // restarts the stopwatch and the START objective. Space only skips while the chat is
-        // showing.
-        if (Input.GetKeyDown(KeyCode.Return) || (Input.GetKeyDown(KeyCode.Space) && whatsap.gameObject.activeSelf))
+        // Return or Space skips the intro, only while the chat is showing.
+        if ((Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.Space)) && whatsap.gameObject.activeSelf)
         {
             // Stops the pending ShowWhatssap wait so QuitWhatssap is not run a second time 30
             // seconds later.
@@ -250,7 +248,7 @@ public class Objetives : MonoBehaviour
             case OBJETIVE.SPRAY_GASOLINE:
                 minuteLimit = 0;
                 // The lighter only counts after every spray zone is done; before that, the monster
-                // path changes once counter reaches 50.
+                // path changes every 50 seconds.
                 if (SprayZone.sprayZones >= SprayZone.totalSprayZones)
                 {
                     objetiveString = LanguageManager.instance.GetMeaning("fire house",MenuUI.gameLanguage);
@@ -269,6 +267,7 @@ public class Objetives : MonoBehaviour
                         // and SECOND_FLOOR (0 to 2) can be chosen here, never ENTIRE_HOUSE.
                         int randomInt = Random.Range(0, 3);
                         SetMonsterPath((PathType)randomInt);
+                        counter = 0;
                     }
                 }
                 break;

@@ -28,11 +28,11 @@ public class PlayerController : MonoBehaviour
     public static bool haveLighter;
     void Start()
     {
-        // haveLighter is not reset here, so it keeps its value across scene reloads.
         haveAxe = false;
         haveKnife = false;
         haveKeys = false;
         haveCan = false;
+        haveLighter = false;
     }
 
     // Update is called once per frame

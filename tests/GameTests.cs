@@ -18,6 +18,16 @@ public class GameTests : Playing
     }
 
     [Fact]
+    public void ReturnAndSpaceSkipOnlyWhileTheChatShows()
+    {
+        Assert.Contains("+Chat", Start("Game", "press Return", "wait 3.1"));
+        Assert.Contains("-Chat", Do("press Space"));
+        string said = Do("wait 5", "press Return", "wait 5.5");
+        Assert.Contains("Objective: Turn on the generator", said);
+        Assert.DoesNotContain("Hour: 00 : 00", said);
+    }
+
+    [Fact]
     public void WalkthroughPlaysTheChainToTheFireEnding()
     {
         InOrder(Start("Menu", walkthrough),
@@ -26,6 +36,24 @@ public class GameTests : Playing
             "Objective: Get out of the house!", "Objective: Hide", "Objective: Find the gasoline can",
             "Objective: Spray gasoline around the house", "Objective: Throw the lighter and burn the house",
             "scene Final2", "+FinalScreen", "scene Menu");
+    }
+
+    [Fact]
+    public void SprayingKeepsTheMonstersPathFor50SecondsAtATime()
+    {
+        string said = Start("Menu", walkthrough.TakeWhile(c => c != "walk SprayZone1").ToArray());
+        Assert.Equal("Objective: Spray gasoline around the house", Last(said, "Objective"));
+        var monster = Find<Enemy>();
+        Do("wait 50");
+        int changes = 0;
+        Waypoint was = monster.waypoint;
+        for (int i = 0; i < 20; i++)
+        {
+            Do("wait 0.1");
+            changes += monster.waypoint != was ? 1 : 0;
+            was = monster.waypoint;
+        }
+        Assert.True(changes <= 1);
     }
 
     [Fact]

@@ -6,9 +6,11 @@ using Xunit;
 public class MonsterTests : Playing
 {
     [Fact]
-    public void MonsterPatrolsThenKillsThePlayerItSees()
+    public void MonsterPatrolsKillsThePlayerItSeesAndTheNextGameStartsEmptyHanded()
     {
         FindingKeys();
+        Named("Lighter").SetActive(true);
+        Do("walk Lighter", "press E");
         var monster = Find<Enemy>();
         var visited = new List<Waypoint> { monster.waypoint };
         for (int i = 0; i < 20; i++)
@@ -24,6 +26,8 @@ public class MonsterTests : Playing
         InOrder(Do("wait 2"), "sound Attack", "light FaceLight on");
         Assert.Contains("+DieScreen", Do("wait 2"));
         Assert.Contains("scene Menu", Do("wait 3"));
+        Do("click Play", "wait 2.1");
+        Assert.False(PlayerController.haveLighter);
     }
 
     [Fact]
