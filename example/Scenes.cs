@@ -52,8 +52,7 @@ static class Scenes
     /// The house (x 0..20, z 0..14): front rooms and kitchen on the ground floor where the player
     /// plays, a back hall behind them, the bedroom and bathroom above and the attic over them. The
     /// front yard lies south of the house, the back yard north of it behind garden walls. The
-    /// monster's paths keep to the back of the upper floors and to the back yard, where it comes
-    /// through the back door and turns on the threshold.
+    /// monster's paths keep to the back of the upper floors and to the back yard.
     /// </summary>
     static void Game()
     {
@@ -188,7 +187,7 @@ static class Scenes
         win.text = endText;
         chain.winTrigger = winZone.transform;
 
-        chain.outsidePath = Path("OutsidePath", V(10, 1, 13.2f), V(10, 1, 30), V(30, 1, 45), V(10, 1, 70), V(-10, 1, 45), V(10, 1, 25));
+        chain.outsidePath = Path("OutsidePath", V(10, 1, 30), V(30, 1, 45), V(10, 1, 70), V(-10, 1, 45));
         chain.firstFloorPath = Path("FirstFloorPath", V(3, 4.4f, 11), V(8, 4.4f, 13), V(12, 4.4f, 11), V(17, 4.4f, 13));
         chain.secondFloorPath = Path("SecondFloorPath", V(3, 8.4f, 11), V(17, 8.4f, 11), V(17, 8.4f, 13), V(3, 8.4f, 13));
         chain.housePath = Path("HousePath", V(3, 4.4f, 12), V(17, 4.4f, 12), V(17, 8.4f, 12.5f), V(3, 8.4f, 12.5f));
