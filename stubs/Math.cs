@@ -36,8 +36,6 @@ namespace UnityEngine
             Vector3 to = target - current;
             return to.magnitude <= maxDistanceDelta ? target : current + to.normalized * maxDistanceDelta;
         }
-
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
     /// <summary>
