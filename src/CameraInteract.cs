@@ -78,7 +78,7 @@ public class CameraInteract : MonoBehaviour {
 				//GENERATOR
 			} else if (tag == "PowerGenerator") {
 
-				// Once the generator runs, no prompt is written here and E does nothing.
+				// Once the generator runs, the prompt is cleared and E does nothing.
 				if (!PowerGenerator.powerGeneratorOn) {
 					msg = Singleton<AutoLocalization.LanguageManager>.instance.GetMeaning (
 						"turn on the generator",
@@ -87,6 +87,8 @@ public class CameraInteract : MonoBehaviour {
 					if (Input.GetKeyDown (KeyCode.E)) {
 						target.GetComponent<PowerGenerator> ().SetPowerGenerator (true);
 					}
+				} else {
+					messageText.text = string.Empty;
 				}
 				
 				//KNIFE
@@ -140,9 +142,7 @@ public class CameraInteract : MonoBehaviour {
 
 				msg = Singleton<AutoLocalization.LanguageManager>.instance.GetMeaning("see note", MenuUI.gameLanguage);
 				if (Input.GetKeyDown(KeyCode.E)) {
-					// Opens whichever Note FindObjectOfType returns, not necessarily the hit
-					// object.
-					Object.FindObjectOfType<Note>().Open();
+					target.GetComponent<Note>().Open();
 				}
 				
 				//AXE

@@ -51,7 +51,7 @@ public class PlayerController : MonoBehaviour
             lamp.enabled = !lamp.enabled;
         }
 
-        if (Input.GetMouseButtonDown(0))
+        if (Input.GetMouseButtonDown(0) && Time.timeScale > 0)
         {
 
             // Left click uses only one item per click, in this priority: knife, then lighter, then

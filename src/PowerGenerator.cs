@@ -49,6 +49,7 @@ public class PowerGenerator : MonoBehaviour
     public void SetPowerGenerator(bool on)
     {
         m_generatorOn = on;
+        StopAllCoroutines();
         if (on)
         {
             TurnOnAllLights();

@@ -19,7 +19,7 @@ public class SprayZone : MonoBehaviour
             // Set every physics step while inside, so the prompt stays up until pressed.
             CameraInteract.overrideMsg = "spray zone";
 
-            if (Input.GetKeyDown(KeyCode.E))
+            if (Input.GetKey(KeyCode.E))
             {
                 // Counts once per zone because the zone destroys itself right after.
                 sprayZones++;

@@ -121,6 +121,9 @@ public class GameTests : Playing
         Assert.Equal(0, noise.volume);
         Assert.Contains("light HallLight on", Do("walk Generator", "press E", "wait 3"));
         Assert.Equal(0.6f, noise.volume);
+        Find<PowerGenerator>().SetPowerGenerator(false);
+        Do("press E", "wait 3");
+        Assert.Equal(0.6f, noise.volume);
         Find<Enemy>().UpdatePosition(Named("Switch").transform.position);
         Assert.Contains("light HallLight off", Do("wait 0.1"));
     }
@@ -158,6 +161,7 @@ public class GameTests : Playing
         Named("Knife").SetActive(true);
         Named("Lighter").SetActive(true);
         Do("walk Knife", "press E", "walk Axe", "press E", "walk Lighter", "press E");
+        Assert.DoesNotContain("ThrownKnife", Do("press Escape", "press Mouse0", "click Resume"));
         string said = Do("press Mouse0", "wait 0.1");
         InOrder(said, "+ThrownKnife(Clone)", "-KnifeIcon");
         Assert.DoesNotContain("HeldAxe", said);
@@ -180,6 +184,12 @@ public class GameTests : Playing
         Assert.DoesNotContain("PauseMenu", said);
         Do("hold S 0.5");
         Assert.NotEqual(at, Named("Player").transform.position);
+        var otherUI = new GameObject("OtherNoteUI");
+        otherUI.SetActive(false);
+        Object.Instantiate(Named("Note"), V(9, 1, 9.6f), Quaternion.identity).GetComponent<Note>().noteUI = otherUI;
+        said = Do("wait 1", "walk Note(Clone)", "press E", "wait 0.1", "press Escape", "wait 1.1");
+        Assert.Contains("+OtherNoteUI", said);
+        Assert.DoesNotContain("+NoteUI", said);
     }
 
     [Fact]
