@@ -97,8 +97,7 @@ public class Objetives : MonoBehaviour
         dateText.text = DateTime.Now.ToShortDateString() + "\n2:00 AM";
         yield return new WaitForSeconds(3);
         
-        // Played on the same Animator that fadeScreen already holds.
-        fadeScreen.GetComponent<Animator>().Play("ScreenFadeIn");
+        fadeScreen.Play("ScreenFadeIn");
         dateText.gameObject.SetActive(false);
         StartCoroutine(ShowWhatssap());
     }
@@ -423,8 +422,7 @@ public class Objetives : MonoBehaviour
     {
         if (!stopwatchActivated) return;
 
-        float t = Time.time - startTime;
-        stopwatch = t;
+        stopwatch = Time.time - startTime;
         // Example: stopwatch = 125.5 gives 02 : 05 : 500.
         int minutes = Mathf.FloorToInt(stopwatch / 60);
         int seconds = Mathf.FloorToInt(stopwatch % 60);
