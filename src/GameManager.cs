@@ -10,13 +10,13 @@ public class GameManager : MonoBehaviour {
 	public static void CreateSound (AudioClip clip, Vector3 position, float distance) {
 		var soundObject = new GameObject(clip.name);
 		soundObject.transform.position = position;
-		AudioSource audioSMachine = soundObject.AddComponent<AudioSource>();
-		audioSMachine.clip = clip;
-		audioSMachine.minDistance = distance / 3;
-		audioSMachine.maxDistance = distance;
-		audioSMachine.spatialBlend = 1;
-		audioSMachine.rolloffMode = AudioRolloffMode.Linear;
-		audioSMachine.Play();
+		AudioSource audioSource = soundObject.AddComponent<AudioSource>();
+		audioSource.clip = clip;
+		audioSource.minDistance = distance / 3;
+		audioSource.maxDistance = distance;
+		audioSource.spatialBlend = 1;
+		audioSource.rolloffMode = AudioRolloffMode.Linear;
+		audioSource.Play();
 		// The temporary object lives exactly as long as the clip.
 		Destroy(soundObject, clip.length);
 	}
