@@ -31,16 +31,16 @@ public class Waypoint : MonoBehaviour
         if (waypoints.Length == 0) return null;
 
         Waypoint nearestWaypoint = waypoints[0];
-        float distanceToPlayer = Vector3.Distance(position, nearestWaypoint.transform.position);
+        float nearestDistance = Vector3.Distance(position, nearestWaypoint.transform.position);
 
         foreach (var waypoint in waypoints)
         {
             var current = Vector3.Distance(position, waypoint.transform.position);
 
             // Strict less-than keeps the first of equal distances.
-            if (current < distanceToPlayer)
+            if (current < nearestDistance)
             {
-                distanceToPlayer = current;
+                nearestDistance = current;
                 nearestWaypoint = waypoint;
             }
         }
